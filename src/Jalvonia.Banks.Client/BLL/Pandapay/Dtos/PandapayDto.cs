@@ -1,0 +1,5 @@
+namespace Jalvonia.Banks.Client.BLL.Pandapay;
+public class PandapayDto : BaseDto
+{
+    public string? BarCode { get; set; }
+}
