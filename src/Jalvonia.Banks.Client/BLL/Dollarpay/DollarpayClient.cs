@@ -2,11 +2,7 @@ using System.Threading.Tasks;
 using Newtonsoft.Json;
 using TinyFx;
 using TinyFx.AspNet;
-using TinyFx.Configuration;
-using TinyFx.DependencyInjection;
-using TinyFx.Extensions.RestClient;
 using TinyFx.Logging;
-using Jalvonia.Banks.Client.BLL.Sampay;
 
 namespace Jalvonia.Banks.Client.BLL.Dollarpay
 {

@@ -7,8 +7,6 @@ using TinyFx.AspNet;
 using TinyFx.Logging;
 using Jalvonia.Banks.Client.BLL;
 using Jalvonia.Banks.Client.BLL.Kilipay;
-using Jalvonia.Banks.Shared;
-using Jalvonia.Banks.Shared.Manage;
 
 namespace Jalvonia.Banks.Client.BLL.Kilipay
 {

@@ -1,12 +1,7 @@
 using System.Security.Cryptography;
 using TinyFx;
 using TinyFx.AspNet;
-using TinyFx.Extensions.ServiceClient;
 using TinyFx.Logging;
-using TinyFx.Security;
-using Jalvonia.Common;
-using Jalvonia.Crypto;
-using Jalvonia.WebApp;
 
 namespace Jalvonia.Banks.Client.BLL.Quanqiupay;
 /// <summary>

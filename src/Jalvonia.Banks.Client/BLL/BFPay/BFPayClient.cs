@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using TinyFx.AspNet;
-using TinyFx.Configuration;
 using TinyFx;
 using Newtonsoft.Json;
 using System.Threading.Tasks;

@@ -3,10 +3,7 @@ using System.Threading.Tasks;
 using Newtonsoft.Json;
 using TinyFx;
 using TinyFx.AspNet;
-using TinyFx.Data;
-using TinyFx.DbCaching;
 using TinyFx.Logging;
-using TinyFx.Configuration;
 
 namespace Jalvonia.Banks.Client.BLL.Cashpay
 {

@@ -1,0 +1,4 @@
+namespace Jalvonia.Banks.Client.BLL.Pandapay;
+public class QueryDictKeyItemModel
+{
+}
