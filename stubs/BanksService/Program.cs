@@ -21,7 +21,7 @@ app.MapPost("/api/bank/{bank}/{action}", (string bank, string action, JsonObject
     if (bankId != bank)
         return Fail($"BankId '{bankId}' is not the bank of the route '{bank}'");
     if (action == "banklist")
-        return Ok(banks!.GetValueOrDefault((string)body["CountryId"] ?? "") ?? new JsonArray());
+        return Ok(banks.GetValueOrDefault((string)body["CountryId"] ?? "") ?? new JsonArray());
 
     var deposit = action.StartsWith("pay");
     if (!deposit && !action.StartsWith("cash"))

@@ -10,15 +10,15 @@ namespace Jalvonia.Banks.Client.BLL;
 public abstract class BaseClient
 {
     private static readonly HttpClient _http = new();
+    private static readonly IConfiguration _config = new ConfigurationBuilder()
+        .AddJsonFile(Path.Combine(AppContext.BaseDirectory, "appsettings.json"), optional: true)
+        .AddEnvironmentVariables()
+        .Build();
     private readonly Uri _baseUri;
 
     protected BaseClient(string clientName)
     {
-        var config = new ConfigurationBuilder()
-            .AddJsonFile(Path.Combine(AppContext.BaseDirectory, "appsettings.json"), optional: true)
-            .AddEnvironmentVariables()
-            .Build();
-        var address = config[$"ServiceClients:{clientName}"]
+        var address = _config[$"ServiceClients:{clientName}"]
             ?? throw new InvalidOperationException($"未配置银行服务地址 ServiceClients:{clientName}");
         _baseUri = new Uri(address.TrimEnd('/') + "/");
     }
