@@ -7,13 +7,14 @@ namespace Jalvonia.Banks.Client.Tests;
 
 /// <summary>
 /// A listener on 127.0.0.1 (a free port) that the clients' setting points at: it records each request
-/// (path and JSON body) and answers with <see cref="Answer"/>.
+/// (path and JSON body) and answers with <see cref="Answer"/> and <see cref="Status"/>.
 /// </summary>
 public static class BanksListener
 {
     public const string DefaultAnswer = """{"Success":true,"Result":{"OrderId":"ord-1","Amount":99.5,"PayUrl":"http://pay.test/ord-1"}}""";
     public static readonly List<(string Path, JObject Body)> Requests = new();
     public static string Answer = DefaultAnswer;
+    public static int Status = 200;
 
     static BanksListener()
     {
@@ -33,6 +34,7 @@ public static class BanksListener
                 var body = await new StreamReader(ctx.Request.InputStream).ReadToEndAsync();
                 lock (Requests) Requests.Add((ctx.Request.Url!.AbsolutePath, JObject.Parse(body)));
                 var answer = Encoding.UTF8.GetBytes(Answer);
+                ctx.Response.StatusCode = Status;
                 ctx.Response.ContentType = "application/json";
                 await ctx.Response.OutputStream.WriteAsync(answer);
                 ctx.Response.Close();
@@ -45,5 +47,6 @@ public static class BanksListener
     {
         lock (Requests) Requests.Clear();
         Answer = DefaultAnswer;
+        Status = 200;
     }
 }

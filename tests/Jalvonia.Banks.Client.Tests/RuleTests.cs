@@ -60,6 +60,11 @@ public class RuleTests : ClientTests
         Assert.Equal("198.51.100.4", (string)sent["UserIp"]);
         if (sent.ContainsKey("ClientIp"))
             Assert.Equal("198.51.100.4", (string)sent["ClientIp"]);
+
+        // a dual-mode socket gives an IPv4 client as ::ffff:a.b.c.d
+        new HttpContextAccessor { HttpContext = new DefaultHttpContext { Connection = { RemoteIpAddress = IPAddress.Parse("::ffff:198.51.100.5") } } };
+        (_, sent, _) = await Call(NewClient(clientType), method, o => Fill(o, userIp: ""));
+        Assert.Equal("198.51.100.5", (string)sent["UserIp"]);
     }
 
     [Fact]
@@ -70,5 +75,10 @@ public class RuleTests : ClientTests
         Assert.False((bool)ret.Success);
         Assert.Equal("amount must be greater than 0", (string)ret.Message);
         Assert.Null(ret.Result);
+
+        (BanksListener.Answer, BanksListener.Status) = ("", 503);
+        (_, _, ret) = await Call(new KilipayClient(), nameof(KilipayClient.KiliPay), o => Fill(o));
+        Assert.False((bool)ret.Success);
+        Assert.Equal(("503", "Service Unavailable"), ((string)ret.Code, (string)ret.Message));
     }
 }

@@ -36,6 +36,7 @@ public abstract class BaseClient
     {
         var content = new StringContent(JsonConvert.SerializeObject(ipo), Encoding.UTF8, "application/json");
         using var rsp = await _http.PostAsync(new Uri(_baseUri, url), content);
-        return JsonConvert.DeserializeObject<ApiResult<TDto>>(await rsp.Content.ReadAsStringAsync());
+        return JsonConvert.DeserializeObject<ApiResult<TDto>>(await rsp.Content.ReadAsStringAsync())
+            ?? new ApiResult<TDto> { Code = ((int)rsp.StatusCode).ToString(), Message = rsp.ReasonPhrase };
     }
 }
